@@ -15,11 +15,11 @@ long SendMessage(long hWnd, int msg, long wParam, COPYDATASTRUCT *cds)
 {
 	char name[64];
 	snprintf(name, sizeof name, "/tmp/hwnd%ld", hWnd);
-	if (msg != 0x4a || access(name, F_OK) != 0)
+	int fd = msg == 0x4a ? open(name, O_WRONLY) : -1;
+	if (fd < 0)
 	{
 		return 0;
 	}
-	int fd = open(name, O_WRONLY);
 	long written = write(fd, cds->lpData, cds->cbData);
 	close(fd);
 	return written == cds->cbData;
