@@ -70,11 +70,14 @@ namespace MelbeRio
 				// For example, "0 C:\a b.txt" becomes "0#<C:\a b.txt".
 				String sendData = arg[0]+"#<"+arg[1];
 				CdsMsg.dwData = existing_processes[0].MainWindowHandle;
-				// The +1 counts the terminating null that StringToCoTaskMemAnsi writes after the
-				// text.
-				CdsMsg.cbData = sendData.Length + 1;
+				Marshal.FreeCoTaskMem(CdsMsg.lpData);
 				CdsMsg.lpData =
 				Marshal.StringToCoTaskMemAnsi(sendData);
+				// cbData counts the bytes that StringToCoTaskMemAnsi wrote, with the terminating null.
+				CdsMsg.cbData = 0;
+				while (Marshal.ReadByte(CdsMsg.lpData, CdsMsg.cbData++) != 0)
+				{
+				}
 
 				// SendMessage blocks until the receiving window has handled WM_COPYDATA, so the
 				// buffer behind lpData must stay allocated until this call returns.

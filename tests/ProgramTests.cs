@@ -14,6 +14,8 @@ public class ProgramTests
 			MelbeRio.Program.Main(new string[0]);
 			MelbeRio.Program.Main(new[] { @"C:\a b.txt" });
 			Assert.Equal(@"0#<C:\a b.txt", stub.StandardOutput.ReadLine());
+			MelbeRio.Program.Main(new[] { @"C:\ä ö.txt" });
+			Assert.Equal(@"0#<C:\ä ö.txt", stub.StandardOutput.ReadLine());
 		}
 		finally
 		{
