@@ -66,7 +66,7 @@ namespace MelbeRio
 			if (parameter != "")
 			{
 				String[] arg = parameter.Split(new char[] { ' ' }, 2);
-				// The split at line 67 is limited to two parts, so a path with spaces stays whole.
+				// The split above is limited to two parts, so a path with spaces stays whole.
 				// For example, "0 C:\a b.txt" becomes "0#<C:\a b.txt".
 				String sendData = arg[0]+"#<"+arg[1];
 				CdsMsg.dwData = existing_processes[0].MainWindowHandle;
